@@ -416,9 +416,9 @@ public class AllEnemiesAI : MonoBehaviour
 				fpsplayer.ApplyDamage (0.3f);
 				if (Time.time > nextFireRateSound)
 				{
-					// The shot sound is played only when the saved sound setting is 1, and at most
-					// every 0.5 s.
-					if (PlayerPrefs.GetInt ("soundstatus") == 1)
+					// The shot sound is played only when the saved sound setting is on (a missing
+					// "SOUND" counts as on), and at most every 0.5 s.
+					if (PlayerPrefs.GetInt ("SOUND", 1) == 1)
 					{
 						GetComponent<AudioSource> ().PlayOneShot (EnemyFireSound,1f);
 					}

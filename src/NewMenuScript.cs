@@ -89,7 +89,7 @@ public class NewMenuScript : MonoBehaviour
 			admob_mannager.Instance.ShowInstantiate ();
 			GamePlayControlls.SetActive (true);
 			// Saves the next build index as the reached level before loading it.
-			PlayerPrefs.SetInt ("level", ((Application.loadedLevel + 1)));
+			PlayerPrefs.SetInt ("Level", ((Application.loadedLevel + 1)));
 			PlayerPrefs.Save ();
 			loading.SetActive (true);
 			isloading = true;
