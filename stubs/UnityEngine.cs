@@ -446,11 +446,19 @@ namespace UnityEngine
 		internal static List<Invocation> invokes = new List<Invocation> ();
 		static List<IEnumerator> endOfFrame = new List<IEnumerator> ();
 
-		public static void Reset ()
+		/// <summary>
+		/// Drops the scene's objects, timers and coroutines; saved settings and time go on.
+		/// </summary>
+		public static void UnloadScene ()
 		{
 			objects.Clear ();
 			invokes.Clear ();
 			endOfFrame.Clear ();
+		}
+
+		public static void Reset ()
+		{
+			UnloadScene ();
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
 			PlayerPrefs.DeleteAll ();

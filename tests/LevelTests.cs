@@ -1,52 +1,10 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Program;
 
 public class LevelTests : SceneTest
 {
-	FPSPlayer player;
-
-	/// <summary>
-	/// A level scene: the player with a collider, and the main camera at the player.
-	/// </summary>
-	public LevelTests ()
-	{
-		player = Script<FPSPlayer> ("player");
-		player.tag = "Player";
-		player.gameObject.AddComponent<Collider> ();
-		player.gameObject.SetActive (true);
-		var camera = new GameObject ("camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera> ();
-	}
-
-	static Transform Point (float x, float y, float z)
-	{
-		var point = new GameObject ("point").transform;
-		point.position = new Vector3 (x, y, z);
-		return point;
-	}
-
-	/// <summary>
-	/// An enemy at the given place, its own object holding the model, the clips and the muzzle position.
-	/// </summary>
-	AllEnemiesAI Enemy (Vector3 at)
-	{
-		var ai = Script<AllEnemiesAI> ("enemy");
-		var o = ai.gameObject;
-		o.AddComponent<Animation> ();
-		o.AddComponent<Rigidbody> ();
-		o.AddComponent<AudioSource> ();
-		o.AddComponent<Collider> ();
-		o.transform.position = at;
-		ai.model = o.transform;
-		ai.muzzelFlash = Panel ("flash");
-		ai.muzzelFlashPosition = o;
-		ai.target = player.transform;
-		ai.EnemyChangePosPoint = Point (20, 0, 5);
-		return ai;
-	}
-
 	static string Clip (AllEnemiesAI enemy)
 	{
 		return enemy.GetComponent<Animation> ().playing;
@@ -56,32 +14,18 @@ public class LevelTests : SceneTest
 	public void LevelSetupSetsTheKillTarget ()
 	{
 		GameManager.ENEMIES_KILLED = 3;
-		Script<Level_1_enemies> ("level").gameObject.SetActive (true);
+		Panel ("level").AddComponent<Level_1_enemies> ().gameObject.SetActive (true);
 		Engine.Frame (0.02f);
 
 		Assert.Equal (8, GameManager.ENEMIES_TO_BE_KILLED);
 		Assert.Equal (0, GameManager.ENEMIES_KILLED);
 	}
 
-	NewMenuScript LevelMenu ()
-	{
-		var menu = Script<NewMenuScript> ("level");
-		menu.gameObject.AddComponent<Level_1_enemies> ();
-		menu.PausePanel = Panel ("pause");
-		menu.LvlCompltPanel = Panel ("complete");
-		menu.lvlFailPanel = Panel ("fail");
-		menu.GamePlayControlls = Panel ("controls", true);
-		menu.loading = Panel ("loading");
-		menu.fpsplayer = player;
-		menu.gameObject.SetActive (true);
-		Engine.Frame (0.02f);
-		return menu;
-	}
-
 	[Fact]
 	public void InLevelMenuPausesResumesAndRestarts ()
 	{
-		var menu = LevelMenu ();
+		var menu = Level ();
+		Engine.Frame (0.02f);
 
 		menu.PauseButton ();
 		Assert.Equal (0, Time.timeScale);
@@ -105,10 +49,11 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void InLevelMenuShowsTheFailAndWinPanels ()
 	{
-		var menu = LevelMenu ();
+		var menu = Level ();
+		Engine.Frame (0.02f);
 		Assert.False (menu.LvlCompltPanel.activeSelf || menu.lvlFailPanel.activeSelf);
 
-		player.hitPoints = 0;
+		menu.fpsplayer.hitPoints = 0;
 		Engine.Frame (0.02f);
 		Assert.True (menu.lvlFailPanel.activeSelf);
 		Assert.Equal (0, Time.timeScale);
@@ -122,14 +67,15 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void NextMissionUnlocksTheNextMissionOrEndsAfterTheLast ()
 	{
-		var menu = LevelMenu ();
+		var menu = Level ();
+		Engine.Frame (0.02f);
 		Application.loadedLevel = 4;
 
 		menu.NextMission ();
 		Assert.Equal (5, PlayerPrefs.GetInt ("Level"));
 		Assert.Equal ("#5", SceneManager.requestedScene);
 
-		var picker = MenuTests.MissionPicker ();
+		var picker = MissionPicker ();
 		picker.Mission5 ();
 		Assert.False (picker.lock5.activeSelf);
 		Assert.True (picker.startbtn.activeSelf);
@@ -143,7 +89,8 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void TowerEnemyRunsClimbsWalksAndFires ()
 	{
-		var enemy = Enemy (new Vector3 (10, 0, 0));
+		Level ();
+		var enemy = Enemy ("enemy", 10, 0, 0);
 		enemy.isTowerEnemy = true;
 		enemy.runPoint = Point (10, 0, 20);
 		enemy.stairPoint = Point (10, 8, 19);
@@ -165,9 +112,11 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void GroundEnemyFiresAndSwapsPositionEveryFiveSeconds ()
 	{
-		var enemy = Enemy (new Vector3 (10, 0, 0));
+		Level ();
+		var enemy = Enemy ("enemy", 10, 0, 0);
 		enemy.isGroundEnemy = true;
 		enemy.runPoint = Point (10, 0, 10);
+		enemy.EnemyChangePosPoint = Point (20, 0, 5);
 		enemy.gameObject.SetActive (true);
 
 		Engine.Play (1);
@@ -185,9 +134,9 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void HelicopterEnemyJumpsOffAndRunsDownToFire ()
 	{
-		var heli = new GameObject ("helicopter");
-		var enemy = Enemy (new Vector3 (10, 2, 0));
-		enemy.transform.parent = heli.transform;
+		Level ();
+		var enemy = Enemy ("enemy", 10, 2, 0);
+		enemy.transform.parent = new GameObject ("helicopter").transform;
 		enemy.isHeliEnemy = true;
 		enemy.jumpPoint = enemy.runPoint = Point (10, 2, 10);
 		enemy.jumpDist = 3;
@@ -213,7 +162,8 @@ public class LevelTests : SceneTest
 	{
 		if (soundOff)
 			PlayerPrefs.SetInt ("SOUND", 0);
-		var enemy = Enemy (new Vector3 (0, 0, 10));
+		var player = Level ().fpsplayer;
+		var enemy = Enemy ("enemy", 0, 0, 10);
 		enemy.isGroundEnemy = true;
 		enemy.runPoint = Point (0, 0, 10);
 		enemy.gameObject.SetActive (true);
@@ -230,8 +180,9 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void BlockedRayDoesNoDamage ()
 	{
+		var player = Level ().fpsplayer;
 		new GameObject ("wall").AddComponent<Collider> ().transform.position = new Vector3 (0, 0, 5);
-		var enemy = Enemy (new Vector3 (0, 0, 10));
+		var enemy = Enemy ("enemy", 0, 0, 10);
 		enemy.isGroundEnemy = true;
 		enemy.runPoint = Point (0, 0, 10);
 		enemy.gameObject.SetActive (true);
@@ -245,7 +196,8 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void MenuEnemyFacesTheTargetAndIdles ()
 	{
-		var enemy = Enemy (new Vector3 (0, 0, 10));
+		var player = Level ().fpsplayer;
+		var enemy = Enemy ("enemy", 0, 0, 10);
 		enemy.isGroundEnemy = enemy.isMenuEnemies = true;
 		enemy.runPoint = Point (0, 0, 10);
 		enemy.gameObject.SetActive (true);

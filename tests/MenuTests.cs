@@ -3,13 +3,14 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 public class MenuTests : SceneTest
 {
 	[Fact]
 	public void SceneButtonLoadsTheNamedScene ()
 	{
-		var loader = Script<LoadManagerScript> ("loader");
+		var loader = Panel ("loader").AddComponent<LoadManagerScript> ();
 		loader.gameObject.SetActive (true);
 		Engine.Frame (0.02f);
 
@@ -21,7 +22,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void StartScreenShowsFrontPanelAndAnswersItsButtons ()
 	{
-		var screen = Script<MainSceneScript> ("start");
+		var screen = Panel ("start").AddComponent<MainSceneScript> ();
 		screen.frontPanel = Panel ("front");
 		screen.ExitPanel = Panel ("exit");
 		screen.gameObject.SetActive (true);
@@ -47,24 +48,6 @@ public class MenuTests : SceneTest
 		screen.yes ();
 		Assert.Equal ("ShowVideo", admob_mannager.Instance.requests [1]);
 		Assert.True (Application.quitRequested);
-	}
-
-	static MenuFuncions MainMenu ()
-	{
-		var menu = Script<MenuFuncions> ("menu");
-		menu.menuButtons = Panel ("buttons", true);
-		var sound = new GameObject ("soundOnButton");
-		sound.AddComponent<Image> ();
-		sound.transform.parent = menu.menuButtons.transform;
-		menu.loadingBG = Panel ("loading");
-		menu.quitDialog = Panel ("quit");
-		menu.help = Panel ("help");
-		menu.endBackGround = Panel ("end");
-		menu.SoundOn = new Sprite ();
-		menu.SoundOff = new Sprite ();
-		menu.gameObject.SetActive (true);
-		Engine.Frame (0.02f);
-		return menu;
 	}
 
 	[Fact]
@@ -160,7 +143,7 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void PanelMenuShowsOnePanelAndHidesItsPartner ()
 	{
-		var panels = Script<DraritecHelliLevelManager> ("panels");
+		var panels = Panel ("panels").AddComponent<DraritecHelliLevelManager> ();
 		panels.mainMenu = new GameObject ("main").transform;
 		panels.optionMenu = new GameObject ("options").transform;
 		panels.playMenu = new GameObject ("play").transform;
@@ -185,25 +168,6 @@ public class MenuTests : SceneTest
 		Assert.Equal ("Level 2", SceneManager.requestedScene);
 		panels.QuitGame ();
 		Assert.True (Application.quitRequested);
-	}
-
-	/// <summary>
-	/// The mission picker with 15 mission panels and the locks of missions 2 to 15, all shown.
-	/// </summary>
-	public static LevelManager MissionPicker ()
-	{
-		var picker = Script<LevelManager> ("picker");
-		picker.Sprites = new GameObject [15];
-		for (int i = 0; i < 15; i++)
-			picker.Sprites [i] = Panel ("mission" + (i + 1), true);
-		picker.Loading = Panel ("loading", true);
-		picker.startbtn = Panel ("start");
-		foreach (var field in typeof (LevelManager).GetFields ())
-			if (field.Name.StartsWith ("lock"))
-				field.SetValue (picker, Panel (field.Name, true));
-		picker.gameObject.SetActive (true);
-		Engine.Frame (0.02f);
-		return picker;
 	}
 
 	static string Shown (LevelManager picker)
