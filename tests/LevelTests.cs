@@ -155,6 +155,17 @@ public class LevelTests : SceneTest
 		Assert.InRange (enemy.transform.position.y, 0, 1);
 	}
 
+	/// <summary>
+	/// A ground enemy already at its run point, facing away from the player 10 units off.
+	/// </summary>
+	static AllEnemiesAI EnemyInRange ()
+	{
+		var enemy = Enemy ("enemy", 0, 0, 10);
+		enemy.isGroundEnemy = true;
+		enemy.runPoint = Point (0, 0, 10);
+		return enemy;
+	}
+
 	[Theory]
 	[InlineData (false)]
 	[InlineData (true)]
@@ -163,9 +174,7 @@ public class LevelTests : SceneTest
 		if (soundOff)
 			PlayerPrefs.SetInt ("SOUND", 0);
 		var player = Level ().fpsplayer;
-		var enemy = Enemy ("enemy", 0, 0, 10);
-		enemy.isGroundEnemy = true;
-		enemy.runPoint = Point (0, 0, 10);
+		var enemy = EnemyInRange ();
 		enemy.gameObject.SetActive (true);
 
 		Engine.Play (1.1f);
@@ -182,9 +191,7 @@ public class LevelTests : SceneTest
 	{
 		var player = Level ().fpsplayer;
 		new GameObject ("wall").AddComponent<Collider> ().transform.position = new Vector3 (0, 0, 5);
-		var enemy = Enemy ("enemy", 0, 0, 10);
-		enemy.isGroundEnemy = true;
-		enemy.runPoint = Point (0, 0, 10);
+		var enemy = EnemyInRange ();
 		enemy.gameObject.SetActive (true);
 
 		Engine.Play (1.1f);
@@ -197,9 +204,8 @@ public class LevelTests : SceneTest
 	public void MenuEnemyFacesTheTargetAndIdles ()
 	{
 		var player = Level ().fpsplayer;
-		var enemy = Enemy ("enemy", 0, 0, 10);
-		enemy.isGroundEnemy = enemy.isMenuEnemies = true;
-		enemy.runPoint = Point (0, 0, 10);
+		var enemy = EnemyInRange ();
+		enemy.isMenuEnemies = true;
 		enemy.gameObject.SetActive (true);
 
 		Engine.Play (2);
