@@ -385,7 +385,6 @@ namespace UnityEngine
 
 		public void CrossFade (string name) { playing = name; }
 		public void Stop () { playing = null; }
-		public bool IsPlaying (string name) { return playing == name; }
 	}
 
 	public class AudioClip
