@@ -26,12 +26,15 @@ public class NewMenuScript : MonoBehaviour
 	void Update ()
 	{
 
-		// Checked every frame, so while the count stays at zero or below the win panel is set
-		// active and the video requested again each frame.
+		// Checked every frame; the win panel is shown and the video requested once, when the count
+		// first reaches zero or below.
 		if(GameManager.ENEMIES_TO_BE_KILLED<=0)
 		{
-			LvlCompltPanel.SetActive (true);
-			admob_mannager.Instance.ShowVideo ();
+			if(!LvlCompltPanel.activeSelf)
+			{
+				LvlCompltPanel.SetActive (true);
+				admob_mannager.Instance.ShowVideo ();
+			}
 		}
 		else if (fpsplayer.maximumHitPoints <= 0 || fpsplayer.hitPoints <= 0)
 		{

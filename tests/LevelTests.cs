@@ -59,9 +59,9 @@ public class LevelTests : SceneTest
 		Assert.Equal (0, Time.timeScale);
 
 		GameManager.ENEMIES_TO_BE_KILLED = 0;
-		Engine.Frame (0.02f);
+		Engine.Play (0.1f);
 		Assert.True (menu.LvlCompltPanel.activeSelf);
-		Assert.Contains ("ShowVideo", admob_mannager.Instance.requests);
+		Assert.Single (admob_mannager.Instance.requests, r => r == "ShowVideo");
 	}
 
 	[Fact]
