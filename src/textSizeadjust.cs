@@ -8,7 +8,8 @@ using System.Collections.Generic;
 /// </summary>
 public class textSizeadjust : MonoBehaviour {
 	/// <summary>
-	/// Shared by all instances; starts high so the first measured size always replaces it.
+	/// Shared by all instances; starts high so the first measured size always replaces it. Both are
+	/// set back when the group is destroyed, so a reloaded scene counts again from 0.
 	/// </summary>
 	public static int leastSize = 1000;
 	public static int count;
@@ -44,6 +45,11 @@ public class textSizeadjust : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy()
+	{
+		count = 0;
+		leastSize = 1000;
+	}
 
 	IEnumerator SetSizes()
 	{

@@ -446,10 +446,15 @@ namespace UnityEngine
 		static List<IEnumerator> endOfFrame = new List<IEnumerator> ();
 
 		/// <summary>
-		/// Drops the scene's objects, timers and coroutines; saved settings and time go on.
+		/// Destroys the scene's objects (OnDestroy for each behaviour that woke) and drops its timers
+		/// and coroutines; saved settings and time go on.
 		/// </summary>
 		public static void UnloadScene ()
 		{
+			foreach (var o in objects.ToArray ())
+				foreach (var b in o.Behaviours ())
+					if (b.awoken)
+						Send (b, "OnDestroy");
 			objects.Clear ();
 			invokes.Clear ();
 			endOfFrame.Clear ();

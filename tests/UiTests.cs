@@ -29,8 +29,6 @@ public class UiTests : SceneTest
 	/// </summary>
 	static Text[] TextGroup (int members)
 	{
-		textSizeadjust.leastSize = 1000;
-		textSizeadjust.count = 0;
 		var texts = new Text [members];
 		for (int i = 0; i < members; i++) {
 			var o = new GameObject (i == 1 ? "obj" : "text" + i);
@@ -46,6 +44,9 @@ public class UiTests : SceneTest
 	[Fact]
 	public void FifteenTextsTakeTheSmallestBestFitSize ()
 	{
+		TextGroup (15);
+		Engine.Frame (0.02f);
+		Engine.UnloadScene ();
 		var texts = TextGroup (15);
 
 		Engine.Frame (0.02f);
