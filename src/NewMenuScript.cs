@@ -91,8 +91,9 @@ public class NewMenuScript : MonoBehaviour
 			Time.timeScale=1;
 			admob_mannager.Instance.ShowInstantiate ();
 			GamePlayControlls.SetActive (true);
-			// Saves the next build index as the reached level before loading it.
-			PlayerPrefs.SetInt ("Level", ((Application.loadedLevel + 1)));
+			// Saves the next build index as the reached level before loading it, unless a replayed
+			// mission lies below the level already reached.
+			PlayerPrefs.SetInt ("Level", Mathf.Max (PlayerPrefs.GetInt ("Level"), (Application.loadedLevel + 1)));
 			PlayerPrefs.Save ();
 			loading.SetActive (true);
 			isloading = true;

@@ -402,6 +402,11 @@ namespace UnityEngine
 		public static bool pause;
 	}
 
+	public static class Mathf
+	{
+		public static int Max (int a, int b) { return a > b ? a : b; }
+	}
+
 	public class Sprite
 	{
 	}

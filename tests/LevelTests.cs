@@ -80,6 +80,11 @@ public class LevelTests : SceneTest
 		Assert.False (picker.lock5.activeSelf);
 		Assert.True (picker.startbtn.activeSelf);
 
+		Application.loadedLevel = 2;
+		menu.NextMission ();
+		Assert.Equal (5, PlayerPrefs.GetInt ("Level"));
+		Assert.Equal ("#3", SceneManager.requestedScene);
+
 		Application.loadedLevel = 15;
 		menu.NextMission ();
 		Assert.Equal (1, PlayerPrefs.GetInt ("a"));
