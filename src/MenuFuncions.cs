@@ -50,7 +50,7 @@ public class MenuFuncions : MonoBehaviour{
 	void Update () {
 		if( Input.GetKeyDown(KeyCode.Escape) ) {
 				// Escape toggles between the quit dialog and the menu buttons; NoButtonClick hides
-				// the dialog without resetting this flag.
+				// the dialog and resets this flag.
 				sowQuit = !sowQuit;
 				
 				if(sowQuit) {
@@ -91,19 +91,19 @@ public class MenuFuncions : MonoBehaviour{
 	
 	//SOUND BUTTON
 	public void SoundButtonClick(){
-            // Only the setting and audio change here; the button sprite is set only in Awake.
+            // Flips the setting, the audio and the button sprite.
             if (PlayerPrefs.GetInt("SOUND", 1) == 1)
             {
                 PlayerPrefs.SetInt("SOUND", 0);
                 AudioListener.pause = true;
-                
+                menuButtons.transform.FindChild ("soundOnButton").GetComponent<Image> ().sprite = SoundOff;
             }
             else
             {
                 PlayerPrefs.SetInt("SOUND", 1);
 
                 AudioListener.pause = false;
-               
+                menuButtons.transform.FindChild ("soundOnButton").GetComponent<Image> ().sprite = SoundOn;
             }
         
 	}
@@ -118,6 +118,7 @@ public class MenuFuncions : MonoBehaviour{
 	public void NoButtonClick(){
 		quitDialog.SetActive(false);
 		menuButtons.SetActive(true);
+		sowQuit = false;
 	}
 	
 	/// <summary>
