@@ -278,7 +278,7 @@ public class AllEnemiesAI : MonoBehaviour
 		model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
 		Vector3 velocity = model.TransformDirection (0, 0, localSpeed);	
 		objectWithAnims.GetComponent<Animation>().CrossFade("Walking");
-		GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 	}
 	void EnemyRunAfterJump()
 	{
@@ -322,7 +322,7 @@ public class AllEnemiesAI : MonoBehaviour
 			velocity = model.TransformDirection (0, 0, localSpeed);		
 		}
 		objectWithAnims.GetComponent<Animation>().CrossFade("walk");
-		GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 	}
 	/// <summary>
 	/// Menu enemies only face the target and idle; others fire.
@@ -345,13 +345,13 @@ public class AllEnemiesAI : MonoBehaviour
 		Vector3 velocity = model.TransformDirection (0, -5, 0);
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
 
-		GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 		}
 		else
 		{
 			Vector3 velocity = model.TransformDirection (0, JumpAmount, 0);
 			GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
-			GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+			GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 		}
 	}
 	void EnemyRun()
@@ -360,7 +360,7 @@ public class AllEnemiesAI : MonoBehaviour
 		model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
 		Vector3 velocity = model.TransformDirection (0, 0, localSpeed);	
 		objectWithAnims.GetComponent<Animation>().CrossFade("Walking");
-		GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 	}
 	void EnemyClimbOnTower()
 	{
@@ -372,7 +372,7 @@ public class AllEnemiesAI : MonoBehaviour
 		// Climb rate 1.5 units per second; the ladder animation does not move the body.
 		Vector3 velocity = model.TransformDirection (0, 1.5f, 0);
 		GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotation;
-		GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 	}
 	void EnemySlowWalk()
 	{
@@ -380,7 +380,7 @@ public class AllEnemiesAI : MonoBehaviour
 		model.eulerAngles = new Vector3 (0, model.eulerAngles.y, 0);
 		// Fixed speed 5 forward with a small upward part, not localSpeed.
 		Vector3 velocity = model.TransformDirection (0, 0.55f, 5f);
-		GetComponent<Rigidbody> ().MovePosition(new Vector3(GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, GetComponent<Rigidbody> ().position.z) + velocity * Time.deltaTime);
+		GetComponent<Rigidbody> ().MovePosition(GetComponent<Rigidbody> ().position + velocity * Time.deltaTime);
 	}
 	void Attack()
 	{
@@ -402,7 +402,6 @@ public class AllEnemiesAI : MonoBehaviour
 	}
 	void EnemyRaycasting()
 	{
-		Vector3 startPos= new Vector3(0f,0.25f,0f);
 		// Aims at the main camera, so the player is hit only when nothing blocks the line.
 		Vector3 direction = Camera.main.transform.position  - muzzelFlashPosition.transform.position;
 		RaycastHit hit;
