@@ -95,7 +95,6 @@ public class LevelManager : MonoBehaviour {
 		m5 = false;
 		m7 = false;
 		m8 = false;
-		m2 = true;
 		m9 = false;
 		m10 = false;
 		m11 = false;
