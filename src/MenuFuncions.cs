@@ -8,7 +8,7 @@ public class MenuFuncions : MonoBehaviour{
 	public GameObject menuButtons;
 	public GameObject help;
 	
-	bool sowQuit;
+	bool showQuit;
 
     public Sprite SoundOff;
     public Sprite SoundOn;
@@ -51,9 +51,9 @@ public class MenuFuncions : MonoBehaviour{
 		if( Input.GetKeyDown(KeyCode.Escape) ) {
 				// Escape toggles between the quit dialog and the menu buttons; NoButtonClick hides
 				// the dialog and resets this flag.
-				sowQuit = !sowQuit;
+				showQuit = !showQuit;
 				
-				if(sowQuit) {
+				if(showQuit) {
 					quitDialog.SetActive(true);
 					menuButtons.SetActive(false);
 				} else {
@@ -118,7 +118,7 @@ public class MenuFuncions : MonoBehaviour{
 	public void NoButtonClick(){
 		quitDialog.SetActive(false);
 		menuButtons.SetActive(true);
-		sowQuit = false;
+		showQuit = false;
 	}
 	
 	/// <summary>
