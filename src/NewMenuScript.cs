@@ -93,7 +93,7 @@ public class NewMenuScript : MonoBehaviour
 			GamePlayControlls.SetActive (true);
 			// Saves the next build index as the reached level before loading it, unless a replayed
 			// mission lies below the level already reached.
-			PlayerPrefs.SetInt ("Level", Mathf.Max (PlayerPrefs.GetInt ("Level"), (Application.loadedLevel + 1)));
+			PlayerPrefs.SetInt ("Level", Mathf.Max (PlayerPrefs.GetInt ("Level"), Application.loadedLevel + 1));
 			PlayerPrefs.Save ();
 			loading.SetActive (true);
 			isloading = true;
